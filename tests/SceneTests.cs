@@ -94,10 +94,10 @@ public class SceneTests {
 	[Fact]
 	public void BackgroundFitsTheScreenAndSquareStays () {
 		scene.Wait (1 / 60f);
-		Assert.Equal (1920 / 1080f, scene.background.localScale.y);
+		Assert.Equal (new Vector3 (1920 / 1080f, 1920 / 1080f, 1), scene.background.localScale);
 		scene = new Scene ();
 		scene.background.localScale = new Vector3 (2, 2, 1);
 		scene.Wait (1 / 60f);
-		Assert.Equal (2, scene.background.localScale.x);
+		Assert.Equal (new Vector3 (2, 2, 1), scene.background.localScale);
 	}
 }
