@@ -83,11 +83,11 @@ public class SceneTests {
 	public void RecorderPicksTheFirstMicrophoneOrLogsNone () {
 		var log = new System.IO.StringWriter ();
 		System.Console.SetOut (log);
-		Microphone.devices = new[] { "USB", "Headset" };
+		Microphone.devices = ["USB", "Headset"];
 		Assert.Equal ("USB", new Scene ().recorder.deviceName);
-		Microphone.devices = new string[0];
+		Microphone.devices = [];
 		new Scene ();
-		Microphone.devices = new[] { "Microphone" };
+		Microphone.devices = ["Microphone"];
 		Assert.Contains ("Microphone not Connected", log.ToString ());
 	}
 
