@@ -14,7 +14,6 @@ public class PlayerAnimation : MonoBehaviour {
 	public int smile, blink;
 	private bool blinking;
 	public bool smiling;
-	float temp;
 	void Awake()
 	{
 		instance=this;
