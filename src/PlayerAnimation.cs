@@ -25,13 +25,13 @@ public class PlayerAnimation : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// When immi is true the talking clip restarts; otherwise it starts only if nothing is playing.
+	/// When immediate is true the talking clip restarts; otherwise it starts only if nothing is playing.
 	/// </summary>
-	public void ImranTalking(bool immi)
+	public void ImranTalking(bool immediate)
 	{
 		blink=0;
 		FaceSmileBlink.SetBlendShapeWeight (1, blink);
-		if (immi) 
+		if (immediate) 
 		animationTarget.Play(ImranKhanAnim [16].name);
 		else if (!animationTarget.isPlaying)
 			animationTarget.Play(ImranKhanAnim [16].name);
@@ -56,12 +56,12 @@ public class PlayerAnimation : MonoBehaviour {
 
 		lastAnimIndex = index;
 	}
-	public void SongAnimation(bool immi)
+	public void SongAnimation(bool immediate)
 	{
 		// Blend shape 1 is the blink; clear it so a new clip never starts with eyes half shut.
 		blink=0;
 		FaceSmileBlink.SetBlendShapeWeight (1, blink);
-		if (immi || !animationTarget.isPlaying)
+		if (immediate || !animationTarget.isPlaying)
 		{
 			// Picks 17 to 21 and rerolls until it differs from the last clip.
 			int i=Random.Range(17,22);
