@@ -7,7 +7,7 @@ public class RecordAudio : MonoBehaviour {
 	AudioSource source;
 	public int recordingLength = 10;
 
-	float starTime, endTime;
+	float startTime, endTime;
 	
 	//This function sets up our audio source and checks for an attached microphone
 	void OnEnable () {
@@ -50,7 +50,7 @@ public class RecordAudio : MonoBehaviour {
 		// Looping recording into a 10-second 44100 Hz clip; once full, it overwrites from the
 		// start.
 		source.clip = Microphone.Start(deviceName, true, recordingLength, 44100);
-		starTime = Time.timeSinceLevelLoad;
+		startTime = Time.timeSinceLevelLoad;
 	}
 	public void EndRecording () {
 
