@@ -8,7 +8,7 @@ public class ScalingBackground : MonoBehaviour
 	void Start () 
      {
                 //screen aspect
-                float fHeight = (float)Screen.width / Screen.height;  //device
+                float aspect = (float)Screen.width / Screen.height;  //device
                 // get scale.x and scale.y from sprite renderer
                 float spriteScaleX = transform.localScale.x;
                 float spriteScaleY = transform.localScale.y;
@@ -17,11 +17,11 @@ public class ScalingBackground : MonoBehaviour
                 // branch and stay unchanged.
                 if (spriteScaleX < spriteScaleY) //if sprite is vertical
                 {
-                    transform.localScale = new Vector3(spriteScaleX * fHeight, spriteScaleX * fHeight, 1f); // scale x and y equally
+                    transform.localScale = new Vector3(spriteScaleX * aspect, spriteScaleX * aspect, 1f); // scale x and y equally
                 }
                 if (spriteScaleY < spriteScaleX) //if sprite  is horizontal
                 {
-                    transform.localScale = new Vector3(spriteScaleY * fHeight, spriteScaleY * fHeight, 1f);
+                    transform.localScale = new Vector3(spriteScaleY * aspect, spriteScaleY * aspect, 1f);
                 }
      }
     void Update () 
